@@ -1,0 +1,15 @@
+using Xunit;
+
+public class StartTests : GameTest
+{
+	[Fact]
+	public void StartShowsTheMenuBelowTheBannerAndEachAdOnce()
+	{
+		StartGame();
+
+		Assert.NotNull( Find( "Instructions" ) );
+		Assert.Equal( 740, Find( "START!" ).Rect.y, 3 );
+		Assert.Equal( 1, Count( "ads: banner shown" ) );
+		Assert.Equal( 1, Count( "ads: interstitial shown" ) );
+	}
+}
