@@ -241,6 +241,7 @@ public class GameGUI_Play : GameGUI
 					{
 						m_PlayState = PlayStates.ShowLosted;
 						ShowLostedBlock();
+						m_GameTime = Time.time - m_StartTime;
 						m_StartTime = Time.time;
 					}
 				}
