@@ -75,8 +75,8 @@ namespace UnityEngine
 
 		static IEnumerable<string> Files( Func<string, bool> _match )
 		{
-			return Directory.EnumerateFiles( Root, "*", SearchOption.AllDirectories ).OrderBy( file => file, StringComparer.Ordinal )
-				.Where( file => _match( Path.ChangeExtension( Path.GetRelativePath( Root, file ), null ).Replace( '\\', '/' ).ToLowerInvariant() ) );
+			return Directory.EnumerateFiles( Root, "*", SearchOption.AllDirectories )
+				.Where( _file => _match( Path.ChangeExtension( Path.GetRelativePath( Root, _file ), null ).Replace( '\\', '/' ).ToLowerInvariant() ) );
 		}
 
 		static Object Make( string _file )
@@ -94,12 +94,12 @@ namespace UnityEngine
 
 		public static Object Load( string _path )
 		{
-			return Files( key => key == _path.ToLowerInvariant() ).Select( Make ).FirstOrDefault();
+			return Files( _key => _key == _path.ToLowerInvariant() ).Select( Make ).FirstOrDefault();
 		}
 
 		public static Object[] LoadAll( string _path )
 		{
-			return Files( key => Path.GetDirectoryName( key ) == _path.ToLowerInvariant() ).Select( Make ).ToArray();
+			return Files( _key => Path.GetDirectoryName( _key ) == _path.ToLowerInvariant() ).Select( Make ).ToArray();
 		}
 	}
 
@@ -132,7 +132,7 @@ namespace UnityEngine
 		{
 			if ( m_FileName != null )
 			{
-				File.WriteAllLines( m_FileName, m_Values.Select( pair => pair.Key + "=" + pair.Value ) );
+				File.WriteAllLines( m_FileName, m_Values.Select( _pair => _pair.Key + "=" + _pair.Value ) );
 			}
 		}
 
