@@ -12,4 +12,14 @@ public class StartTests : GameTest
 		Assert.Equal( 1, Count( "ads: banner shown" ) );
 		Assert.Equal( 1, Count( "ads: interstitial shown" ) );
 	}
+
+	[Fact]
+	public void InterstitialAskedForAgainIsShownAgain()
+	{
+		StartGame();
+		m_Game.GetComponent<GoogleMobileAdsScript>().NeedToShowInterstitial = true;
+		Click( "START!" );
+
+		Assert.Equal( 2, Count( "ads: interstitial shown" ) );
+	}
 }

@@ -29,6 +29,7 @@ public class GoogleMobileAdsScript : MonoBehaviour
 		if ( NeedToShowInterstitial && m_Interstitial.IsLoaded() )
 		{
 			m_Interstitial.Show();
+			m_Interstitial.LoadAd( new AdRequest.Builder().Build() );
 			NeedToShowInterstitial = false;
 		}
 	}
