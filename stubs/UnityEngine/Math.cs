@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: the few math types and functions the scripts use.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -19,11 +18,6 @@ namespace UnityEngine
 		public static float Min( float _a, float _b )
 		{
 			return Math.Min( _a, _b );
-		}
-
-		public static float Min( params float[] _values )
-		{
-			return _values.Length == 0 ? 0 : _values.Min();
 		}
 
 		public static int RoundToInt( float _f )

@@ -305,9 +305,9 @@ public class GameGUI_Play : GameGUI
 
 	protected void DrawProgress()
 	{
-		float chimp_time = Mathf.Min( 1.0f, ( Time.time - m_StartTime ) / m_MaxDuration );
-		float chimp_key = Mathf.Min( 3.3f / m_MaxDuration );
-		float human_key = m_BestHumanTime > 0.0f ? Mathf.Min( m_BestHumanTime / m_MaxDuration ) : 1.0f;
+		float player_time = Mathf.Min( 1.0f, ( Time.time - m_StartTime ) / m_MaxDuration );
+		float chimp_key = GameScene.APE_TIME / m_MaxDuration;
+		float human_key = m_BestHumanTime > 0.0f ? m_BestHumanTime / m_MaxDuration : 1.0f;
 
 		float offset_y = ScreenAdapter.ScreenHeight - m_CellSize;
 
@@ -331,7 +331,7 @@ public class GameGUI_Play : GameGUI
 		// player time
 		{
 			DrawProgressBar( 0.0f, offset_y, ScreenAdapter.ScreenWidth, h,
-				chimp_time, m_GameScene.TextureGray, m_GameScene.TextureColor11, GameDictionary.Text.YourTime );
+				player_time, m_GameScene.TextureGray, m_GameScene.TextureColor11, GameDictionary.Text.YourTime );
 		}
 	}
 
