@@ -63,7 +63,7 @@ public class GameGUI_Score : GameGUI
 		m_StyleLabelText.fontSize = 32;
 		m_StyleLabelText.alignment = TextAnchor.MiddleLeft;
 		m_StyleLabelText.normal.textColor = Color.white;
-		m_StyleLabelText.padding = new RectOffset( (int) 8, (int) 8, (int) 0, (int) 0 );
+		m_StyleLabelText.padding = new RectOffset( 8, 8, 0, 0 );
 		m_StyleLabelText.richText = true;
 
 		m_StyleWindow = new GUIStyle();
