@@ -503,7 +503,6 @@ public class GameGUI_Menu : GameGUI
 
         float x1 = ScreenAdapter.ScreenWidth / 2;
         float x2 = ScreenAdapter.ScreenWidth - x1;
-        float y1 = ScreenAdapter.ScreenHeight - m_CellSize;
         if (GUI.Button(ScreenAdapter.UR(0, ScreenAdapter.ScreenHeight - m_CellSize, x1, m_CellSize), GameDictionary.Text.Start, m_StyleButtonStart))
         {
             m_GameScene.SetPlay();
