@@ -105,8 +105,7 @@ public class GameDictionary
 
 	public static void LoadLocalization()
 	{
-		int result = PlayerPrefs.GetInt( "lng", 0 );
-		Lng = (Language) result;
+		Lng = (Language) PlayerPrefs.GetInt( "lng", 0 );
 	}
 
 	public static void SaveLocalization()
